@@ -23,6 +23,53 @@ public class GameTests
     }
 
     [Fact]
+    public void EnemyPatrolsStrikesAndDiesOnce()
+    {
+        Scenes.Game();
+        var enemy = Find<EnemyAI>();
+        var anim = enemy.GetComponent<Animator>();
+        Vector3 start = enemy.transform.position;
+        Engine.Run(0.04f);
+        Assert.True(anim.parameters["isWalk"]);
+        Assert.NotEqual(start, enemy.transform.position);
+
+        BackpackSystem.Instance.transform.position = enemy.transform.position + new Vector3(3, 0, 0);
+        Engine.Run(0.5f);
+        Assert.True((enemy.transform.rotation * new Vector3(0, 0, 1)).x > 0.3f);
+        Engine.Run(1.5f);
+        Assert.Equal(0.8f, PlayerVitals.Instance.healthSlider.fillAmount, 0.001f);
+
+        enemy.curHealth -= 40;
+        Assert.True(enemy.healthImg.gameObject.activeSelf);
+        Assert.Equal(0.6f, enemy.health.fillAmount, 0.001f);
+        Engine.Run(2.1f);
+        Assert.False(enemy.healthImg.gameObject.activeSelf);
+
+        int experience = ExperienceController.Instance.curExp;
+        enemy.curHealth -= 40;
+        enemy.curHealth -= 40;
+        enemy.curHealth -= 40;
+        Assert.Equal(1, BackpackSystem.Instance.items[ItemType.MEAT]);
+        Assert.Equal(experience + 1, ExperienceController.Instance.curExp);
+        Assert.True(anim.parameters["Death"]);
+        Assert.False(enemy.GetComponent<Collider>().enabled);
+        Engine.Run(4.1f);
+        Assert.Empty(Object.FindObjectsOfType<EnemyAI>());
+    }
+
+    [Fact]
+    public void EnemyLeavesAPlayerInTheWaterAlone()
+    {
+        Scenes.Game();
+        PlayerVitals.Instance.inWater = true;
+        var enemy = Find<EnemyAI>();
+        BackpackSystem.Instance.transform.position = enemy.transform.position + new Vector3(3, 0, 0);
+        Engine.Run(3);
+        Assert.Equal(1, PlayerVitals.Instance.healthSlider.fillAmount);
+        Assert.False(enemy.GetComponent<Animator>().parameters.ContainsKey("isWalkAttack"));
+    }
+
+    [Fact]
     public void ExperienceAtTheThresholdRaisesTheLevel()
     {
         Scenes.Game();
