@@ -81,4 +81,33 @@ public class GameTests
         Assert.Equal("等级 2", experience.lvlText.text);
         Assert.Equal("0/20", experience.expText.text);
     }
+
+    [Fact]
+    public void SleepRunsTheDayFasterThenRefillsTheBars()
+    {
+        Scenes.Game();
+        Engine.Frame();
+        var day = DayNightCycle.Instance;
+        var vitals = PlayerVitals.Instance;
+        var sleep = Find<SleepSystem>();
+        vitals.TakeDamage();
+        vitals.oxygenSlider.fillAmount = vitals.hungerSlider.fillAmount = 0.5f;
+        float speed = day.speed, timeOfDay = day.timeOfDay;
+        sleep.Sleep();
+        Assert.False(vitals.gameObject.activeSelf);
+        Assert.True(sleep.camSec.activeSelf);
+        Engine.Run(3);
+        Assert.Equal(timeOfDay + 3 * speed * 17, day.timeOfDay, 0.05f);
+        Assert.Equal(Quaternion.Euler(new Vector3(day.timeOfDay / 24 * 360 - 90, 0, 0)), day.transform.rotation);
+        Assert.False(day.isSleeping);
+        Engine.Run(3.1f);
+        Assert.Equal("Sleep......", sleep.textSleep.text);
+        Assert.Equal(speed, day.speed, 0.0001f);
+        Assert.True(vitals.gameObject.activeSelf);
+        Assert.False(sleep.camSec.activeSelf);
+        Assert.Equal(new[] { 1f, 1f, 1f }, new[] { vitals.healthSlider.fillAmount, vitals.oxygenSlider.fillAmount, vitals.hungerSlider.fillAmount });
+        Engine.Run(10);
+        Assert.Equal("Sleep", sleep.textSleep.text);
+        Assert.True(day.isSleeping);
+    }
 }
