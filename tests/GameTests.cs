@@ -110,4 +110,42 @@ public class GameTests
         Assert.Equal("Sleep", sleep.textSleep.text);
         Assert.True(day.isSleeping);
     }
+
+    [Fact]
+    public void WeatherRainsFlashesAndFogs()
+    {
+        Scenes.Game();
+        Engine.Frame();
+        var weather = WeatherController.Instance;
+        weather.type = WeatherType.RAIN;
+        Engine.Run(5);
+        Assert.InRange(weather.rain.RainIntensity, 0.24f, 0.26f);
+        Engine.Run(55);
+        Assert.InRange(weather.rain.RainIntensity, 0.49f, 0.5f);
+        Engine.Run(6);
+        Assert.Equal(0, weather.rain.RainIntensity);
+        Engine.Run(14.1f);
+        Assert.InRange(weather.timer, weather.delay - 1, weather.delay);
+
+        Engine.LoadScene();
+        Scenes.Game();
+        Engine.Frame();
+        WeatherController.Instance.type = WeatherType.STORM;
+        Engine.Run(0.1f);
+        var flash = Object.FindObjectsOfType<Renderer>().Single(r => r.gameObject.name.EndsWith("(Clone)"));
+        Assert.InRange(flash.materials[0].colors["_TintColor"].a, 0.3f, 1);
+        Engine.Run(0.5f);
+        Assert.Equal(3, Object.FindObjectsOfType<Renderer>().Length);
+
+        Engine.LoadScene();
+        Scenes.Game();
+        Engine.Frame();
+        weather = WeatherController.Instance;
+        weather.type = WeatherType.FOG;
+        Engine.Run(0.1f);
+        Assert.Equal(30, RenderSettings.fogEndDistance);
+        Assert.Equal(Color.white, RenderSettings.fogColor);
+        Engine.Run(weather.delay - 10);
+        Assert.Equal(500, RenderSettings.fogEndDistance);
+    }
 }
