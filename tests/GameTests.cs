@@ -148,4 +148,49 @@ public class GameTests
         Engine.Run(weather.delay - 10);
         Assert.Equal(500, RenderSettings.fogEndDistance);
     }
+
+    [Fact]
+    public void LanguagesRetranslateAndFallBackToEnglish()
+    {
+        Scenes.Menu();
+        Engine.Frame();
+        var localization = Localization.Instance;
+        localization.ChangeLanguage(SystemLanguage.German);
+        Assert.Equal(3, localization.langId);
+        Assert.Equal(new[] { "Spielen", "More games" }, Object.FindObjectsOfType<Text>().Select(t => t.text));
+
+        Engine.LoadScene();
+        Scenes.Game();
+        Engine.Frame();
+        Assert.Same(localization, Localization.Instance);
+        Assert.Single(Object.FindObjectsOfType<Localization>());
+        Assert.Equal("Rucksack", Object.FindObjectsOfType<LocalTranslate>().Single().GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void MenuCyclesLanguagesWithTheirFlags()
+    {
+        Scenes.Menu();
+        var camera = Find<MoveCamMenu>().transform;
+        Vector3 start = camera.position;
+        Localization.Instance.ChangeLanguage(SystemLanguage.English);
+        Engine.Frame();
+        var menu = Find<MainMenu>();
+        menu.PrevLanguage();
+        Assert.Equal(SystemLanguage.Japanese, Localization.Instance.language);
+        Assert.Same(menu.langSprites[5], menu.langImage.sprite);
+        Assert.Same(menu.langSprites[5], menu.langImageMini.sprite);
+        menu.NextLanguage();
+        menu.NextLanguage();
+        Assert.Equal(SystemLanguage.Russian, Localization.Instance.language);
+        Assert.Same(menu.langSprites[1], menu.langImage.sprite);
+
+        var button = Find<PlayButtonSound>();
+        button.PlaySound();
+        Assert.Same(button.clip, button.btnSource.played.Single());
+        menu.OpenURL("https://example.org/");
+        Assert.Equal("https://example.org/", Application.openedURL);
+        Engine.Run(1);
+        Assert.Equal(1, Vector3.Distance(start, camera.position), 0.01f);
+    }
 }
