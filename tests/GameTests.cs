@@ -193,4 +193,60 @@ public class GameTests
         Engine.Run(1);
         Assert.Equal(1, Vector3.Distance(start, camera.position), 0.01f);
     }
+
+    [Fact]
+    public void OnlyThePlayerOnTheKeyOpensTheChest()
+    {
+        Scenes.Game();
+        Engine.Frame();
+        var key = Find<Key>();
+        var chest = Find<Chest>();
+        Find<EnemyAI>().transform.position = key.transform.position;
+        Engine.Frame();
+        Assert.False(chest.isKey);
+        BackpackSystem.Instance.transform.position = key.transform.position;
+        Engine.Frame();
+        Assert.True(chest.isKey);
+        Assert.Equal(Quaternion.Euler(new Vector3(0, 0, -130)), chest.transform.GetChild(0).GetChild(2).localRotation);
+        Assert.Empty(Object.FindObjectsOfType<Key>());
+    }
+
+    [Fact]
+    public void HelpersFaceFollowAndBob()
+    {
+        Scenes.Game();
+        var coin = Find<UpAndDown>().transform;
+        float height = coin.position.y;
+        Engine.Run(MathF.PI / 2);
+        Assert.True(coin.position.y > height + 0.1f);
+        Engine.Run(MathF.PI / 2);
+        Assert.Equal(height, coin.position.y, 0.02f);
+
+        Transform player = BackpackSystem.Instance.transform;
+        player.position = new Vector3(4, 1, 8);
+        while (Time.frameCount % 10 != 9) Engine.Frame();
+        var marker = Find<MoveToPlayer>().transform;
+        Engine.Frame();
+        Assert.Equal(new Vector3(4, 0, 8), marker.position);
+        player.position = new Vector3(-4, 1, 0);
+        Engine.Frame();
+        Assert.Equal(new Vector3(4, 0, 8), marker.position);
+
+        var lamp = Find<LightLook>().transform;
+        Vector3 facing = lamp.rotation * new Vector3(0, 0, 1);
+        Vector3 toPlayer = (player.position - lamp.position) with { y = 0 };
+        Assert.Equal(0, Vector3.Distance(toPlayer / toPlayer.magnitude, facing), 0.001f);
+    }
+
+    [Fact]
+    public void InfoBarIsDrawnOnEveryGuiPass()
+    {
+        Scenes.Game();
+        Engine.Run(0.04f);
+        Assert.Equal(new[]
+        {
+            ("Box", new Rect(0, Screen.height - 45, Screen.width, 45), ""),
+            ("Label", new Rect(10, Screen.height - 35, Screen.width, 50), "INFO: Moving the Character with keyboard arrows.")
+        }, GUI.drawn);
+    }
 }
