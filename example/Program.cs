@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using DigitalRuby.RainMaker;
 using RENNOTIA;
 using UnityEngine;
 using UnityEngine.UI;
