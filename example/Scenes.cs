@@ -80,7 +80,7 @@ public static class Scenes
 
         Make("Lamp", 5, 4, 5).AddComponent<LightLook>();
         Make("PlayerMarker").AddComponent<MoveToPlayer>();
-        Make("Coin", -3, 1, 3).AddComponent<UpAndDown>(u => { u.speed = 2; u.height = 0.05f; });
+        Make("Coin", -3, 1, 3).AddComponent<UpAndDown>(u => { u.speed = 2; u.height = 1; });
         Make("InfoBar").AddComponent<GUIUtils>();
     }
 

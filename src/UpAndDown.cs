@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Bobs the object along y. Each frame adds sin(timer)*height/4, so it swings around its starting
-/// height instead of drifting away.
+/// Bobs the object along y. Each frame adds the change of sin(timer)*height/4, so it swings around its
+/// starting height instead of drifting away.
 /// </summary>
 public class UpAndDown : MonoBehaviour
 {
@@ -12,6 +12,6 @@ public class UpAndDown : MonoBehaviour
     private void Update()
     {
         timer += Time.deltaTime * speed;
-        transform.position += Vector3.up / 4 * Mathf.Sin(timer) * height;
+        transform.position += Vector3.up / 4 * Mathf.Cos(timer) * Time.deltaTime * speed * height;
     }
 }

@@ -217,10 +217,10 @@ public class GameTests
         Scenes.Game();
         var coin = Find<UpAndDown>().transform;
         float height = coin.position.y;
+        Engine.Run(MathF.PI / 4);
+        Assert.Equal(height + 0.25f, coin.position.y, 0.01f);
         Engine.Run(MathF.PI / 2);
-        Assert.True(coin.position.y > height + 0.1f);
-        Engine.Run(MathF.PI / 2);
-        Assert.Equal(height, coin.position.y, 0.02f);
+        Assert.Equal(height - 0.25f, coin.position.y, 0.01f);
 
         Transform player = BackpackSystem.Instance.transform;
         player.position = new Vector3(4, 1, 8);
