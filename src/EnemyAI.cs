@@ -74,8 +74,8 @@ public class EnemyAI : MonoBehaviour
         float dist = (oldPos - transform.position).magnitude;
         // Speed from frame movement; above 0.1 units per second the walk animation starts, and it
         // never changes while attacking.
-        float st = dist / Time.deltaTime;
-        if (st > 0.1f)
+        float speed = dist / Time.deltaTime;
+        if (speed > 0.1f)
         {
             if (!isRun && !isAttack)
             {
