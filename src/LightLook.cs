@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class LightLook : MonoBehaviour
 {
-    GameObject mainCam;
+    GameObject player;
     // Use this for initialization
     void Start()
     {
-        mainCam = BackpackSystem.Instance.gameObject;
+        player = BackpackSystem.Instance.gameObject;
     }
 
     // Update is called once per frame
@@ -14,8 +14,8 @@ public class LightLook : MonoBehaviour
     {
         // Keeps this object's own height so it turns only around the vertical axis toward the
         // player.
-        Vector3 vect = mainCam.transform.position;
-        vect = new Vector3(vect.x, transform.position.y, mainCam.transform.position.z);
+        Vector3 vect = player.transform.position;
+        vect = new Vector3(vect.x, transform.position.y, player.transform.position.z);
         transform.LookAt(vect);
     }
 }
